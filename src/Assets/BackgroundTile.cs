@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BackgroundTile : MonoBehaviour
+{
+    public bool isFlipped = false;
+}
