@@ -7,6 +7,7 @@ public static class Example
 {
     public static GameObject player, camera;
     public static GameManager manager;
+    static Rigidbody2D body;
 
     public static void Build()
     {
@@ -42,8 +43,6 @@ public static class Example
     }
 
     public static Collider2D Trigger(string tag) => new GameObject(tag, tag).AddComponent<Collider2D>();
-
-    static Rigidbody2D body;
 
     static void Frames(params KeyCode[] keys)
     {
