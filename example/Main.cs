@@ -1,4 +1,4 @@
-// Does Unity's part: builds the scene in code, calls Start, then runs 30 frames for each command typed.
+// Does Unity's part: builds the scene, calls Start, runs 30 frames a command.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -26,7 +26,6 @@ public static class Example
         manager.incorrectAdvanceWarpPoint = manager.incorrectRetreatWarpPoint = start;
         var tile = new GameObject("Tile", "Tile");
         tile.AddComponent<BackgroundTile>();
-        // Levels 10 apart, top to bottom; the last WarpPoint is the exit.
         for (int level = 8; level >= 0; level--)
         {
             var position = new Vector3(0, -10 * level, 0);

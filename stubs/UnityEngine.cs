@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: only what src/Assets calls and what example/ and tests need.
+// Stand-in for the Unity engine: only what src/Assets, example/ and tests call.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -35,7 +35,6 @@ namespace UnityEngine
         public static GameObject Find(string name) => scene.FirstOrDefault(go => go.name == name);
         public static GameObject[] FindGameObjectsWithTag(string tag) => scene.Where(go => go.tag == tag).ToArray();
 
-        // As Unity calls Start, Update and OnTriggerEnter2D, private ones too.
         public void SendMessage(string methodName, object value = null)
         {
             foreach (var component in components)
@@ -120,7 +119,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector3 velocity;
-        // Mass 1, one frame of 60 a second.
         public void AddForce(Vector3 force) => velocity = velocity + force * (1 / 60f);
     }
 

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Example;
 
-// Unity's scene is static: one class, so tests run in turn, each in a new scene.
+// One class: the scene is static, so tests run in turn.
 public class GameTests
 {
     public GameTests()
@@ -96,6 +96,10 @@ public class GameTests
         AssertAt(0, -10);
         Assert.False(manager.backgroundSpawners[0].gameObject.activeSelf);
         Assert.Equal(8, GameObject.FindGameObjectsWithTag("Tile").Length);
+        manager.advanceWarpPoints = manager.advanceWarpPoints[..8];
+        for (int level = 1; level < 9; level++)
+            Enter("AdvanceTrigger");
+        AssertAt(0, -70);
     }
 
     [Fact]
@@ -117,6 +121,7 @@ public class GameTests
         manager.incorrectAdvanceWarpPoint = Point(1, 0);
         manager.incorrectRetreatWarpPoint = Point(2, 0);
         Enter("AdvanceTrigger");
+        manager.backgroundSpawners[1].flipResults[0] = false;
         Enter("AdvanceTrigger");
         AssertAt(1, 0);
         Assert.Equal(8, GameObject.FindGameObjectsWithTag("Tile").Length);

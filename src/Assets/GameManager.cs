@@ -33,7 +33,10 @@ public class GameManager : MonoBehaviour
 
     public void CheckPlayerChoice(bool playerChoseToAdvance)
     {
-        bool successState = backgroundSpawners[currentLevel].flipResults[0];
+        if (currentLevel >= backgroundSpawners.Length)
+            return;
+
+        bool successState = backgroundSpawners[currentLevel].flipResults.Contains(true);
 
         bool advanceShouldWork = !successState;
         bool isCorrect =
@@ -66,6 +69,8 @@ public class GameManager : MonoBehaviour
         }
 
         currentLevel++;
+        if (currentLevel >= advanceWarpPoints.Length)
+            return;
 
         Transform warpTarget;
         if (isAdvanceChoice)
