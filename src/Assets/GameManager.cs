@@ -36,9 +36,9 @@ public class GameManager : MonoBehaviour
         if (currentLevel >= backgroundSpawners.Length)
             return;
 
-        bool successState = backgroundSpawners[currentLevel].flipResults.Contains(true);
+        bool anyFlipped = backgroundSpawners[currentLevel].flipResults.Contains(true);
 
-        bool advanceShouldWork = !successState;
+        bool advanceShouldWork = !anyFlipped;
         bool isCorrect =
             (advanceShouldWork && playerChoseToAdvance) ||
             (!advanceShouldWork && !playerChoseToAdvance);
