@@ -15,7 +15,6 @@ public class BackgroundSpawner : MonoBehaviour
     public void SpawnBackgrounds()
     {
         flipResults.Clear();
-        flipResults.Clear();
 
         bool allNormal = Random.value < allNormalChance;
 
