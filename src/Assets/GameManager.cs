@@ -89,11 +89,8 @@ public class GameManager : MonoBehaviour
             }
         }
 
-        if (currentLevel < advanceWarpPoints.Length)
-        {
-            playerTransform.position = warpTarget.position;
-            ActivateCurrentSpawner();
-        }
+        playerTransform.position = warpTarget.position;
+        ActivateCurrentSpawner();
     }
 
     private void WarpToIncorrectAdvance()
